@@ -4,6 +4,19 @@ namespace VSTO_C_example
     [System.Security.Permissions.PermissionSetAttribute(System.Security.Permissions.SecurityAction.Demand, Name = "FullTrust")]
     public sealed partial class Tabelle1 : Microsoft.Office.Tools.Excel.WorksheetBase
     {
+        internal Microsoft.Office.Tools.Excel.NamedRange num_of_weights;
+        internal Microsoft.Office.Tools.Excel.Chart Diagramm_1;
+        internal Microsoft.Office.Tools.Excel.Controls.Button button1;
+        internal Microsoft.Office.Tools.Excel.Controls.ComboBox comboBox1;
+        internal Microsoft.Office.Tools.Excel.Controls.ComboBox comboBox2;
+
+        // The runtime creates the sheet through this constructor and hands in its factory.
+        public Tabelle1(Microsoft.Office.Tools.Excel.Factory factory, System.IServiceProvider serviceProvider)
+            : base(factory, serviceProvider, "Tabelle1", "Tabelle1")
+        {
+            Globals.Factory = factory;
+        }
+
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "10.0.0.0")]
