@@ -94,8 +94,8 @@ namespace Microsoft.Office.Tools.Excel
     }
 
     // The window of the workbook: the controls of its first sheet above a grid of its cells.
-    // Selecting cells makes them the selection of the active window; closing runs the sheets'
-    // shutdown.
+    // The cells selected in the grid are the selection of the active window; closing runs the
+    // sheets' shutdown.
     class WorkbookWindow : Form
     {
         static readonly Dictionary<int, Color> Palette = new Dictionary<int, Color> { { 2, Color.White }, { 27, Color.Yellow } };
@@ -138,10 +138,10 @@ namespace Microsoft.Office.Tools.Excel
                     e.CellStyle.BackColor = color;
                 }
             };
-            grid.SelectionChanged += (sender, e) =>
+            workbook.Application.ActiveWindow.Selected = () =>
             {
                 List<DataGridViewCell> cells = grid.SelectedCells.Cast<DataGridViewCell>().ToList();
-                workbook.Application.ActiveWindow.Selection = cells.Count == 0 ? null : new Range(sheet, Rectangle.FromLTRB(
+                return cells.Count == 0 ? null : new Range(sheet, Rectangle.FromLTRB(
                     cells.Min(cell => cell.ColumnIndex) + 1, cells.Min(cell => cell.RowIndex) + 1,
                     cells.Max(cell => cell.ColumnIndex) + 2, cells.Max(cell => cell.RowIndex) + 2));
             };

@@ -69,8 +69,10 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Window
     {
-        // The selected cells as a Range, set by the workbook window.
-        public object Selection { get; set; }
+        // The selected cells as a Range, as the workbook window gives them.
+        internal Func<object> Selected;
+
+        public object Selection => Selected?.Invoke();
     }
 
     public class Range
