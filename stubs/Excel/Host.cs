@@ -145,6 +145,26 @@ namespace Microsoft.Office.Tools.Excel
                     cells.Min(cell => cell.ColumnIndex) + 1, cells.Min(cell => cell.RowIndex) + 1,
                     cells.Max(cell => cell.ColumnIndex) + 2, cells.Max(cell => cell.RowIndex) + 2));
             };
+            // Mono's grid selects no range by dragging: a drag selects from the cell where it
+            // began to the cell under the mouse.
+            DataGridViewCell anchor = null;
+            grid.CellMouseDown += (sender, e) => anchor = e.RowIndex < 0 || e.ColumnIndex < 0 ? null : grid[e.ColumnIndex, e.RowIndex];
+            grid.CellMouseUp += (sender, e) => anchor = null;
+            grid.CellMouseEnter += (sender, e) =>
+            {
+                if (anchor == null || e.RowIndex < 0 || e.ColumnIndex < 0)
+                {
+                    return;
+                }
+                grid.ClearSelection();
+                for (int row = Math.Min(anchor.RowIndex, e.RowIndex); row <= Math.Max(anchor.RowIndex, e.RowIndex); row++)
+                {
+                    for (int column = Math.Min(anchor.ColumnIndex, e.ColumnIndex); column <= Math.Max(anchor.ColumnIndex, e.ColumnIndex); column++)
+                    {
+                        grid[column, row].Selected = true;
+                    }
+                }
+            };
             sheet.Changed += row =>
             {
                 Grow(row + 20);
