@@ -17,7 +17,7 @@ namespace Microsoft.VisualStudio.Tools.Applications.Runtime
     }
 
     // The data cache of a document. This host has none, so WorksheetBase.DataHost is null.
-    public interface ICachedDataProvider
+    public interface IDataHost
     {
         bool IsCacheInitialized { get; }
         void FillCachedData(object hostItem);
@@ -69,7 +69,7 @@ namespace Microsoft.Office.Tools.Excel
 
         public Range Cells => new Range(Sheet, new Rectangle(1, 1, Range.Columns, Range.Rows));
 
-        public ICachedDataProvider DataHost => null;
+        public IDataHost DataHost => null;
 
         public object ItemProvider => null;
 
