@@ -149,16 +149,13 @@ void e01bac(int m, const double x[], const double y[], Nag_Spline *spline, NagEr
 {
     int i;
     double ss;
+    fail->code = 0;
     if (m < 4)
-    {
         fail->code = 11;
-        return;
-    }
-    if (!increasing(m, x, 1))
-    {
+    else if (!increasing(m, x, 1))
         fail->code = 63;
+    if (fail->code)
         return;
-    }
     spline->n = m + 4;
     spline->lamda = malloc(spline->n * sizeof(double));
     for (i = 0; i < 4; i++)
@@ -177,20 +174,16 @@ void e02bbc(double x, double *s, Nag_Spline *spline, NagError *fail)
     int n = spline->n, l, r;
     double N[4];
     *s = 0;
+    fail->code = 0;
     if (n < 8)
-    {
         fail->code = 247;
-        return;
-    }
-    if (x < spline->lamda[3] || x > spline->lamda[n - 4])
-    {
+    else if (x < spline->lamda[3] || x > spline->lamda[n - 4])
         fail->code = 11;
+    if (fail->code)
         return;
-    }
     l = bsplines(n, spline->lamda, x, N);
     for (r = 0; r < 4; r++)
         *s += spline->c[l - 3 + r] * N[r];
-    fail->code = 0;
 }
 
 /* The weighted least-squares cubic spline on the caller's interior knots lamda[4..n-5]. */
@@ -231,22 +224,21 @@ static double end_slope(double h0, double h1, double s0, double s1)
     return d;
 }
 
+/* The code for the nodes x[0..n-1] of a Hermite interpolant: 11 when n < 2, 245 when x is not
+   strictly increasing, else 0. */
+static int hermite_nodes(int n, const double x[])
+{
+    return n < 2 ? 11 : !increasing(n, x, 1) ? 245 : 0;
+}
+
 /* Derivatives d[i] for a monotonicity-preserving piecewise cubic Hermite interpolant. */
 void e01bec(int n, const double x[], const double f[], double d[], NagError *fail)
 {
     int i;
     double h0, h1, s0, s1, w1, w2;
-    if (n < 2)
-    {
-        fail->code = 11;
+    fail->code = hermite_nodes(n, x);
+    if (fail->code)
         return;
-    }
-    if (!increasing(n, x, 1))
-    {
-        fail->code = 245;
-        return;
-    }
-    fail->code = 0;
     if (n == 2)
     {
         d[0] = d[1] = (f[1] - f[0]) / (x[1] - x[0]);
@@ -273,17 +265,9 @@ void e01bfc(int n, const double x[], const double f[], const double d[], int m, 
 {
     int i, j;
     double h, t;
-    if (n < 2 || m < 1)
-    {
-        fail->code = 11;
+    fail->code = m < 1 ? 11 : hermite_nodes(n, x);
+    if (fail->code)
         return;
-    }
-    if (!increasing(n, x, 1))
-    {
-        fail->code = 245;
-        return;
-    }
-    fail->code = 0;
     for (j = 0; j < m; j++)
     {
         if (px[j] < x[0] || px[j] > x[n - 1])
@@ -346,16 +330,13 @@ void e02aec(int nplus1, const double a[], double xcap, double *p, NagError *fail
     int j;
     double b1 = 0, b2 = 0, t;
     *p = 0;
+    fail->code = 0;
     if (nplus1 < 1)
-    {
         fail->code = 11;
-        return;
-    }
-    if (fabs(xcap) > 1 + 4 * DBL_EPSILON)
-    {
+    else if (fabs(xcap) > 1 + 4 * DBL_EPSILON)
         fail->code = 280;
+    if (fail->code)
         return;
-    }
     for (j = nplus1 - 1; j >= 1; j--)
     {
         t = 2 * xcap * b1 - b2 + a[j];
@@ -363,5 +344,4 @@ void e02aec(int nplus1, const double a[], double xcap, double *p, NagError *fail
         b1 = t;
     }
     *p = xcap * b1 - b2 + a[0] / 2;
-    fail->code = 0;
 }
