@@ -555,7 +555,7 @@ namespace VSTO_C_example
                         // The size is in bytes. Marshal.Copy below writes f.n doubles, that is 8 *
                         // ncap7 bytes, into this block, so the byte count must stay at least that
                         // large.
-                        f.lamda = Marshal.AllocHGlobal(ncap7 + 10000);
+                        f.lamda = Marshal.AllocHGlobal(ncap7 * sizeof(double) + 10000);
 
                         double fp = 0;
                         int ladb = 2 * user_data_int - 1;
@@ -614,6 +614,7 @@ namespace VSTO_C_example
 							catch (System.Exception ex)
 							{
 								MessageBox.Show(ex.Message);
+								Marshal.FreeHGlobal(f.lamda);
 								break;
 							}
 

@@ -1,6 +1,7 @@
 namespace Tests
 {
     using System;
+    using System.Linq;
     using Xunit;
 
     // Process: each method on its marked columns, then the error paths it reports.
@@ -98,6 +99,25 @@ namespace Tests
                     Assert.Equal(cubic(book.Number("S", row)), book.Number("T", row), 1e-9);
                 }
                 Assert.Null(book["T35"]);
+            }
+        }
+
+        [Fact]
+        public void CubicSplineApproximationOnTheDefaultKnotsOfManyPointsReproducesACubic()
+        {
+            using (var book = new Workbook())
+            {
+                Func<double, double> cubic = x => x * x * x - 2 * x * x + 0.5;
+                TypePoints(book, Enumerable.Range(0, 1500).Select(i => i / 100.0).ToArray(), cubic);
+                book.Choose("comboBox2", 3);
+                book.Select("A2", "C1501");
+                book.Process();
+
+                Assert.Equal(new[] { "1497" }, book.Offered);
+                for (int row = 2; row <= 5998; row += 97)
+                {
+                    Assert.Equal(cubic(book.Number("S", row)), book.Number("T", row), 1e-6);
+                }
             }
         }
 
