@@ -70,40 +70,31 @@ namespace VSTO_C_example
             {
                 
                 case 0: //Select dataset: Sin
-            if(true)
+                        for (i = 0; i < X_sin.Length; i++)
                         {
-                            for (i = 0; i < X_sin.Length; i++)
-                            {
-                                // Data starts in row 2 because row 1 holds the column headers.
-                                this.Cells[i + 2, 1] = X_sin[i];
-                                this.Cells[i + 2, 2] = Y_sin[i];
-                            }
+                            // Data starts in row 2 because row 1 holds the column headers.
+                            this.Cells[i + 2, 1] = X_sin[i];
+                            this.Cells[i + 2, 2] = Y_sin[i];
                         }
 
                         break;
 
                     case 1: //Select dataset: Ocean Bottom Depth
 
-                        if (true)
+                        for (i = 0; i < Ocean_Depth_X.Length; i++)
                         {
-                            for (i = 0; i < Ocean_Depth_X.Length; i++)
-                            {
-                                this.Cells[i + 2, 1] = Ocean_Depth_X[i];
-                                this.Cells[i + 2, 2] = Ocean_Depth_Y[i];
-                            }
+                            this.Cells[i + 2, 1] = Ocean_Depth_X[i];
+                            this.Cells[i + 2, 2] = Ocean_Depth_Y[i];
                         }
 
                         break;
 
                     case 2: //Select dataset: Stock price
 
-                        if (true)
+                        for (i = 0; i < Drag_Coeff_X.Length; i++)
                         {
-                            for (i = 0; i < Drag_Coeff_X.Length; i++)
-                            {
-                                this.Cells[i + 2, 1] = Drag_Coeff_X[i];
-                                this.Cells[i + 2, 2] = Drag_Coeff_Y[i];
-                            }
+                            this.Cells[i + 2, 1] = Drag_Coeff_X[i];
+                            this.Cells[i + 2, 2] = Drag_Coeff_Y[i];
                         }
 
                         break;
