@@ -166,19 +166,17 @@ namespace VSTO_C_example
                     {
                         // The suggested number of interior intervals is the number of points minus
                         // 3. For example, 14 points give ncap = 11.
-                        int default_interior_knots = (Convert.ToInt32(num_of_weights.Value) - 3);
-                        //Takes a number and returns it converted to a string.
-                        string knot_current = default_interior_knots.ToString();
+                        int default_ncap = Convert.ToInt32(num_of_weights.Value) - 3;
                         //Stores the number the user inputs into the variable ncap. It will ask the user to enter the number of interior intervals, default value = number_of_data_points - 3
                         int ncap = Convert.ToInt32(Interaction.InputBox("Please pass the number of interior intervals ncap, which is one greater then the number of interior knots lamda." +
                             "The knots are strictly within the range x[0] to x[m-1]. Default value is data_point - 3",
-                            "Degree of Polynomial", knot_current, 10, 10));
+                            "Degree of Polynomial", default_ncap.ToString(), 10, 10));
 
                         // The ncap - 1 default knots are taken from column A, starting at row
-                        // last. For example, with 14 points (rows 2..15) and ncap = 11, last = 4,
-                        // so the knots are x[2]..x[11], and x[0], x[1] and the last two points are
-                        // left outside the knot range.
-                        int last = Convert.ToInt32(num_of_weights.Value) - ncap + 1;
+                        // first_knot_row. For example, with 14 points (rows 2..15) and ncap = 11,
+                        // first_knot_row = 4, so the knots are x[2]..x[11], and x[0], x[1] and the
+                        // last two points are left outside the knot range.
+                        int first_knot_row = Convert.ToInt32(num_of_weights.Value) - ncap + 1;
                         // E10 holds ncap and E11 onward hold the knots. The approximation branch
                         // in button1_Click reads them back from these exact cells, so the two
                         // layouts must match.
@@ -190,7 +188,7 @@ namespace VSTO_C_example
                             this.Cells[11 + j, 4] = "knot[" + (j + 1) + "] =";
                             // This copies the cell value itself, so the user can edit the knots in
                             // column E before running the method.
-                            this.Cells[11 + j, 5] = this.Cells[last + j, 1];
+                            this.Cells[11 + j, 5] = this.Cells[first_knot_row + j, 1];
                         }
 
                         MessageBox.Show("Before marking the area containing  the x-, y- and w-values please pass the interior knots (knot_1,...,knot_n).");
