@@ -261,13 +261,13 @@ namespace VSTO_C_example
             int user_data_int = array.GetUpperBound(0);
 
             // initializes the new x-values A in Methods 1, 2, 3
-            int aj = UserX.Length;
+            int num_of_x = UserX.Length;
             // Every interval between two given x-values is split into quarters, so m points give
             // 4*m - 3 evaluation points. For example, 14 points give 53, and an interval from 2 to
             // 3 adds 2.25, 2.5 and 2.75. A[4*i] is always the original x[i], so the results
             // include the data points themselves.
-            double[] A = new double[4 * aj - 3];
-            for (i = 0; i < aj; i++)
+            double[] A = new double[4 * num_of_x - 3];
+            for (i = 0; i < num_of_x; i++)
             {
                 A[4 * i] = UserX[i];
                 // The first point has no left neighbour, so only x[0] is stored for i = 0.
@@ -283,15 +283,15 @@ namespace VSTO_C_example
             Nag_Spline f = default(Nag_Spline);
             NagError fail = default(NagError);
             double Y = 0;
-            // ao receives one derivative estimate per data point from e01bec. e01bfc then needs
-            // the same x, y and ao.
-            double[] ao = new double[aj];
-            // df must be at least as long as A, because e01bfc writes one value for every
-            // evaluation point.
-            double[] df = new double[4 * aj - 3];
-            double[,] array1;
-            double[] ak;
-            double[] u1;
+            // derivatives receives one derivative estimate per data point from e01bec. e01bfc then
+            // needs the same x, y and derivatives.
+            double[] derivatives = new double[num_of_x];
+            // hermite_values must be at least as long as A, because e01bfc writes one value for
+            // every evaluation point.
+            double[] hermite_values = new double[4 * num_of_x - 3];
+            double[,] all_coefficients;
+            double[] residuals;
+            double[] coefficients;
                 
 
             // The cases follow the order of the items in comboBox2: spline interpolation, Hermite,
@@ -372,7 +372,7 @@ namespace VSTO_C_example
 						//Nag-Dll algorithm, which performs a monotone hermite interpolation
                             try
                             {
-                                e01bec(user_data_int, UserX, UserY, ao, ref fail);
+                                e01bec(user_data_int, UserX, UserY, derivatives, ref fail);
                                 switch (fail.code)
                                 {
                                     case 11:
@@ -387,7 +387,7 @@ namespace VSTO_C_example
                                         throw new System.Exception("Internal Error?");
                                 }
                                 // evaluates the interpolant at the new x-values
-                                e01bfc(user_data_int, UserX, UserY, ao, A.Length, A, df, ref fail);
+                                e01bfc(user_data_int, UserX, UserY, derivatives, A.Length, A, hermite_values, ref fail);
                                 switch (fail.code)
                                 {
                                     case 0:
@@ -415,10 +415,10 @@ namespace VSTO_C_example
                         this.Cells[1, 20] = "Interpolated Values";
 
 						// based on dataset size, this is populating X and spline values 
-                        for (i = 0; i < df.Length; i++)
+                        for (i = 0; i < hermite_values.Length; i++)
                         {
                             this.Cells[i + 2, 19] = A[i];
-                            this.Cells[i + 2, 20] = df[i];
+                            this.Cells[i + 2, 20] = hermite_values[i];
                         }
                         break;
 
@@ -427,20 +427,21 @@ namespace VSTO_C_example
 
                         // Method 3: Polynomial approximation
 
-                        int h = 2 * Convert.ToInt32(Math.Round(Math.Sqrt(UserX.Length)));
-                        int degp = Convert.ToInt32(Interaction.InputBox("Please pass the degree of the polynomial to approximate the data points [default: 2 * Sqrt(number_of_data_points)]:", "Degree of Polynomial", h.ToString(), 10, 10));
-                        // A polynomial of degree degp has degp + 1 coefficients. k sets both the
-                        // number of fits and the row length of array1, so lda must equal k.
-                        int k = degp + 1;
-                        int lda = k;
-                        array1 = new double[k, k];
-                        ak = new double[k];
-                        u1 = new double[k];
+                        int default_degree = 2 * Convert.ToInt32(Math.Round(Math.Sqrt(UserX.Length)));
+                        int degp = Convert.ToInt32(Interaction.InputBox("Please pass the degree of the polynomial to approximate the data points [default: 2 * Sqrt(number_of_data_points)]:", "Degree of Polynomial", default_degree.ToString(), 10, 10));
+                        // A polynomial of degree degp has degp + 1 coefficients. kplus1 sets both
+                        // the number of fits and the row length of all_coefficients, so lda must
+                        // equal kplus1.
+                        int kplus1 = degp + 1;
+                        int lda = kplus1;
+                        all_coefficients = new double[kplus1, kplus1];
+                        residuals = new double[kplus1];
+                        coefficients = new double[kplus1];
                         try
                         {
                             // Nag-D routine which derives the fitted polynomials of degree up to degp, that is, 
                             // select the 'best' straight line, quadratic, cubic, etc., for this set of data points.
-                            e02adc(user_data_int, k, lda, UserX, UserY, UserWeights, array1, ak, ref fail);
+                            e02adc(user_data_int, kplus1, lda, UserX, UserY, UserWeights, all_coefficients, residuals, ref fail);
                             switch (fail.code)
                             {
                                 case 0:
@@ -470,10 +471,10 @@ namespace VSTO_C_example
                         // last entry of A (approximation) is for the highest polynomial degree
                         for (j = 0; j <= degp; j++)
                         {
-                            // Row degp of array1 holds the Chebyshev coefficients of the fit of
-                            // the highest degree. Rows 0..degp-1 hold the lower-degree fits, which
-                            // are not used here.
-                            u1[j] = array1[degp, j];
+                            // Row degp of all_coefficients holds the Chebyshev coefficients of the
+                            // fit of the highest degree. Rows 0..degp-1 hold the lower-degree fits,
+                            // which are not used here.
+                            coefficients[j] = all_coefficients[degp, j];
                         }
 
                         this.Cells[1, 19] = "X Values";
@@ -486,7 +487,7 @@ namespace VSTO_C_example
                             try
                             {
                                 // Nag-Dll algorithm to evaluate a polynomial for each A value
-                                e02aec(k, u1, xcap, ref Y, ref fail);
+                                e02aec(kplus1, coefficients, xcap, ref Y, ref fail);
                                 switch (fail.code)
                                 {
                                     case 0:
