@@ -663,12 +663,12 @@ namespace VSTO_C_example
             catch (IndexOutOfRangeException)
             {
 
-                MessageBox.Show("Missing x-Values or y-Values (for the 3th and 4th method missing also w-Values). Please mark the area with the mouse containing x and y (and w)- two (or three) adjacent columns in the workbook. "); ;
+                MessageBox.Show("Missing x-Values or y-Values (for the 3th and 4th method missing also w-Values). Please mark the area with the mouse containing x and y (and w)- two (or three) adjacent columns in the workbook. ");
             }
             catch (InvalidCastException)
             {
 
-                MessageBox.Show("Please mark the area with the mouse containing x and y- two adjacent columns in the workbook. "); ;
+                MessageBox.Show("Please mark the area with the mouse containing x and y- two adjacent columns in the workbook. ");
             }
             catch (FormatException)
             {
