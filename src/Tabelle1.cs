@@ -548,8 +548,6 @@ namespace VSTO_C_example
                         f.lamda = Marshal.AllocHGlobal(ncap7 * sizeof(double) + 10000);
 
                         double fp = 0;
-                        int ladb = 2 * user_data_int - 1;
-                        double [] bcap = new double[ladb];
                         double[] c = new double[ncap7];
 
                         // populates knots into array
