@@ -203,7 +203,7 @@ namespace VSTO_C_example
             }
         }
         
-		// The algorithms from the Nag-Dll will be called and handled in this randle. Depending on what method the user chose, a different 
+		// The algorithms from the Nag-Dll will be called and handled in this click handler. Depending on what method the user chose, a different 
         // algorithm will be executed.
 
 		private void button1_Click(object sender, System.EventArgs e)
@@ -332,7 +332,7 @@ namespace VSTO_C_example
                         // Populates A values with interpolated spline values
                         for (i = 0; i < A.Length; i++)
                         {
-                            // subroutine slarray E02BBC interpolates the new x-values
+                            // subroutine E02BBC interpolates the new x-values
                             try
                             {
                                 // f holds the spline computed by e01bac in this click. Each call
@@ -359,7 +359,7 @@ namespace VSTO_C_example
                                 break;
                             }
 
-							// outputs interpolated spline values for the alpha dataset
+							// outputs interpolated spline values for the marked data
                             this.Cells[i + 2, 19] = A[i];
                             this.Cells[i + 2, 20] = Y;
                         }
@@ -548,28 +548,28 @@ namespace VSTO_C_example
                         f.lamda = Marshal.AllocHGlobal(ncap7 * sizeof(double) + 10000);
 
                         double fp = 0;
-                        double[] c = new double[ncap7];
+                        double[] knots = new double[ncap7];
 
                         // populates knots into array
                         //since knots start in the fifth cell, that is, the 4th cell for an array, index i is adjusted
                         for (i = 0; i < ncap_data + 3; i++)
                         {
                             // Rows 1.. of doubleArray are E11 onward. The knot read from E11 lands
-                            // in c[4], because c[0..3] are the outer knots at the left end, which
-                            // stay zero here.
-                            c[i+4] = doubleArray[i+1, 0];
+                            // in knots[4], because knots[0..3] are the outer knots at the left end,
+                            // which stay zero here.
+                            knots[i+4] = doubleArray[i+1, 0];
 
                         }
 
-                        // marshalling copies data from an array c (containing knots) that is maintained by .NET common language runtime 
+                        // marshalling copies data from the array knots that is maintained by .NET common language runtime 
                         // to unmanaged array in unmanaged memory for use by Nag-dll
 
-                        Marshal.Copy(c, 0, f.lamda, f.n);
+                        Marshal.Copy(knots, 0, f.lamda, f.n);
 
                         // E02BAC AX for cubic spline applications
                         try
                         {
-                            // lspline calculates a weighted least squares approx to the 'fitted approximating spline'
+                            // E02BAC calculates a weighted least squares approx to the 'fitted approximating spline'
                             // to the data points using nag-dll routine E02BAC
                             e02bac(user_data_int, UserX, UserY, UserWeights, ref fp, ref f, ref fail);
                             switch (fail.code)
